@@ -1,0 +1,7 @@
+namespace Undying.Achievement
+{
+    [System.Serializable]
+    public class AchievementRecordLibrary
+    {
+    }
+}
