@@ -158,7 +158,6 @@ public class PublicSave
         {
             int oCount = slot[i].count;
             int newCount = oCount;
-            var en = slot[i].endurance;
             if (slot[i].itemId == itemId)
             {
                 newCount = count;
@@ -174,15 +173,12 @@ public class PublicSave
             {
                 if (newCount != 0)
                 {
-                    ItemInfo temp= new ItemInfo
+                    result.Add(new ItemInfo
                     {
                         itemId = itemId,
                         count = newCount,
-                        endurance = en
-                    };
-                     
-                    
-                    result.Add(temp);
+                        endurance = slot[i].endurance
+                    });
                 } 
             }
         }
